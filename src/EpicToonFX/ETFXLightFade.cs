@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+namespace EpicToonFX
+{
+	public class ETFXLightFade : MonoBehaviour
+	{
+		[Header("Seconds to dim the light")]
+		public float life = 0.2f;
+		public bool killAfterLife = true;
+		private Light li;
+		private float initIntensity;
+
+		private void Start()
+		{
+			if (base.gameObject.GetComponent<Light>())
+			{
+				li = base.gameObject.GetComponent<Light>();
+				initIntensity = li.intensity;
+			}
+			else
+			{
+				MonoBehaviour.print("No light object found on " + base.gameObject.name);
+			}
+		}
+
+		private void Update()
+		{
+			if (base.gameObject.GetComponent<Light>())
+			{
+				// Linear fade: with life 0.2 at 60 fps, each frame removes 1/12 of the starting
+				// intensity, reaching zero after 0.2 seconds.
+				li.intensity -= initIntensity * (Time.deltaTime / life);
+				bool flag = killAfterLife && li.intensity <= 0f;
+				if (flag)
+				{
+					UnityEngine.Object.Destroy(base.gameObject.GetComponent<Light>());
+				}
+			}
+		}
+	}
+}
