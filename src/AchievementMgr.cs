@@ -1,4 +1,4 @@
-using SolsaVia;
+using SunX;
 using UnityEngine.EventSystems;
 
 public class AchievementMgr : SXSingleton<AchievementMgr>

@@ -1,4 +1,3 @@
-using EXADSSDK;
 using SunX;
 using System.Collections.Generic;
 using UnityEngine;

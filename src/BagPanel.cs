@@ -1,6 +1,6 @@
 using DG.Tweening;
 using Renvelix;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

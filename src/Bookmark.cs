@@ -1,6 +1,6 @@
 using System;
 using DG.Tweening;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

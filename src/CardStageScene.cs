@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.U2D;
-using SolsaVia;
+using SunX;
 
 public class EXAtlasManager : SXSingleton<EXAtlasManager>
 {

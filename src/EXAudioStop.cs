@@ -1,5 +1,5 @@
 using HutongGames.PlayMaker;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using HutongGames.PlayMaker;
-using SolsaVia;
+using SunX;
 
 //FSM背包删除指定物品
 

@@ -1,6 +1,6 @@
 using UnityEngine.EventSystems;
 using HutongGames.PlayMaker;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 
 //FSM拾取道具

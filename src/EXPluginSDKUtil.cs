@@ -1,5 +1,5 @@
-using EXADSSDK;
 using SXChannel;
+using SunX;
 using SXPluginSDK;
 using System.Collections;
 using System.Text;

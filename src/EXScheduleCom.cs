@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SolsaVia;
+using SunX;
 
 /// <summary>
 /// 关卡定时器

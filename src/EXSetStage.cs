@@ -1,5 +1,5 @@
 using HutongGames.PlayMaker;
-using SolsaVia;
+using SunX;
 
 /// <summary>
 /// 切换场景，Stage

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using SolsaVia;
+using SunX;
 
 /// <summary>
 /// 教学界面

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SunX;
 using UnityEngine;
-using EXADSSDK;
 using SXChannel;
 
 public class Launch : SXLaunchApp

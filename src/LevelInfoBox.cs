@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

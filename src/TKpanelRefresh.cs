@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SunX;
 using UnityEngine;
 using UnityEngine.UI;
 

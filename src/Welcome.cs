@@ -10,7 +10,7 @@ public class Welcome : MonoBehaviour
 
     void Start()
     {
-        EXADSSDK.EXADSManager.HideBanner(EXADSSDK.EXADSManager.BannerAdsID);
+        EXADSManager.HideBanner(EXADSManager.BannerAdsID);
         // The toggle's disabled state follows the muted flag.
         m_SoundToggle.isDisable = SXSingleton<EXUserDataManager>.SP.IsSound;
         m_SoundToggle.onClick.AddListener(onClickSound);

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SolsaVia;
+using SunX;
 using UnityEngine;
 
 namespace SXPluginSDK
@@ -45,7 +45,7 @@ namespace SXPluginSDK
 		{
 			SXPluginSDKMgr.InitADS(adsConfig, scaleFactor);
 			SXPluginSDKMgr.ADSListener = this;
-			SolsaVia.Loom.Initialize();
+			SunX.Loom.Initialize();
 			int count = list.Count;
 			for (int i = 0; i < count; i++)
 			{
