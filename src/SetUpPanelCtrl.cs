@@ -28,11 +28,11 @@ public class SetUpPanelCtrl : SXUICtrlTemplate<SetUpPanel>
     protected override void showed()
     {
         base.showed();
-        m_soundDirty = false;
         // The toggle shows on from IsSound, and the slider takes the stored volume out of 100; for
         // example, 60 becomes 0.6.
         m_view.SoundToggle.isDisable = SXSingleton<EXUserDataManager>.SP.IsSound;
         m_view.SoundSlider.value = SXSingleton<EXUserDataManager>.SP.SoundVolume / 100.0f;
+        m_soundDirty = false;
 
         m_view.Box.localScale = Vector3.zero;
         m_view.Box.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack).Play();
