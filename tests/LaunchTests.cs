@@ -11,7 +11,7 @@ public class LaunchTests
     public void FirstLaunchOpensLevel0AndSavesThenLaterLaunchesOpenWelcome()
     {
         Assert.Equal("Level0", GameFixture.FirstScene);
-        LitJson.JsonData save = LitJson.JsonMapper.ToObject(File.ReadAllText(Host.SavePath));
+        LitJson.JsonData save = LitJson.JsonMapper.ToObject(GameFixture.FirstSave);
         Assert.False((bool)save["IsFirst"]);
         Assert.Equal(1, (int)save["Levels"]["s1"]["Type"]);
         Assert.Equal("bgm1", SXAudioManager.SP.Music.clip.name);
@@ -19,6 +19,7 @@ public class LaunchTests
         Assert.NotNull(GameObject.Find("UIRoot").GetComponentInChildren<BagPanel>());
 
         // The next launch reads that save.
+        File.WriteAllText(Host.SavePath, GameFixture.FirstSave);
         SXSingleton<EXUserDataManager>.SP.Init();
         Host.Load("Launch", () => new GameObject("Launch").AddComponent<LaunchScene>());
         Host.Frames();
