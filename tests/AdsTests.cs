@@ -9,7 +9,6 @@ using Xunit;
 [Collection("Game")]
 public class AdsTests : IDisposable
 {
-    readonly byte[] m_Save = File.ReadAllBytes(Host.SavePath);
     readonly List<string> m_Log = new List<string>();
 
     public AdsTests()
@@ -20,8 +19,6 @@ public class AdsTests : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= onLog;
-        File.WriteAllBytes(Host.SavePath, m_Save);
-        SXSingleton<EXUserDataManager>.SP.Init();
     }
 
     void onLog(string condition, string stackTrace, LogType type)
@@ -32,13 +29,7 @@ public class AdsTests : IDisposable
     static GameUI OpenLevel(string id)
     {
         SXSingleton<EXUserDataManager>.SP.IsGuide = true;
-        Host.Build = name =>
-        {
-            Host.MainCamera();
-            new GameObject(name).AddComponent<LevelScene>();
-        };
-        SXSingleton<LevelManager>.SP.CreateLevel(id);
-        Host.Frames(2);
+        Host.OpenLevel(id);
         return UnityEngine.Object.FindObjectOfType<GameUI>();
     }
 

@@ -48,15 +48,8 @@ public class BagTests
 
     static void Level(Action build)
     {
-        Host.Build = name =>
-        {
-            if (name != "Level1") return;
-            Host.MainCamera();
-            new GameObject("Level").AddComponent<LevelScene>();
-            build();
-        };
-        SXSingleton<LevelManager>.SP.CreateLevel("s1");
-        Host.Frames(2);
+        Host.OpenLevel("s1", 1, build);
+        Host.Frames();
     }
 
     static GameObject Root => GameObject.Find("UIRoot");

@@ -42,8 +42,8 @@ public class GameOverTests
     {
         FreshPlayer();
         Sprite title = Resources.Load<Sprite>("picture/answer");
-        LevelSceneTests.Play("s1", 1, Win(title));
-        LevelSceneTests.Fsm.SetState("Win");
+        Host.OpenLevel("s1", 1, null, Win(title));
+        Host.LevelFsm.SetState("Win");
         GameWinPanel panel = Panel<GameWinPanel>();
         Assert.True(panel.TagImg.enabled);
         Assert.Same(title, panel.TagImg.sprite);
@@ -54,8 +54,8 @@ public class GameOverTests
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
         Assert.False(panel);
 
-        LevelSceneTests.Play("s30", 1, Win());
-        LevelSceneTests.Fsm.SetState("Win");
+        Host.OpenLevel("s30", 1, null, Win());
+        Host.LevelFsm.SetState("Win");
         panel = Panel<GameWinPanel>();
         Assert.False(panel.TagImg.enabled);
         ClickAndLoad(panel.NextBtn);
@@ -70,8 +70,8 @@ public class GameOverTests
         try
         {
             FreshPlayer();
-            LevelSceneTests.Play("s2", 1, Win());
-            LevelSceneTests.Fsm.SetState("Win");
+            Host.OpenLevel("s2", 1, null, Win());
+            Host.LevelFsm.SetState("Win");
             Assert.Equal(2, (int)Levels["s2"]["Type"]);
             Assert.Equal(1, (int)Levels["s4"]["Type"]);
             Assert.Equal(4, Levels.Count);
@@ -88,14 +88,14 @@ public class GameOverTests
     public void LoseResetOpensTheSameLevelAgain()
     {
         FreshPlayer();
-        LevelSceneTests.Play("s1", 1, new FsmState("Lose") { Actions = { new EXGameLose { sprite = (Sprite)null } } });
-        PlayMakerFSM first = LevelSceneTests.Fsm;
+        Host.OpenLevel("s1", 1, null, new FsmState("Lose") { Actions = { new EXGameLose { sprite = (Sprite)null } } });
+        PlayMakerFSM first = Host.LevelFsm;
         first.SetState("Lose");
         GameLosePanel panel = Panel<GameLosePanel>();
         Assert.False(panel.TagImg.enabled);
         ClickAndLoad(panel.ResetBtn);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
-        Assert.NotSame(first, LevelSceneTests.Fsm);
+        Assert.NotSame(first, Host.LevelFsm);
         Assert.False(panel);
         Assert.Equal(1, (int)Levels["s1"]["Type"]);
     }
@@ -104,7 +104,7 @@ public class GameOverTests
     public void TouchBanStopsClicksAndLetsThemThroughAgain()
     {
         FreshPlayer();
-        LevelSceneTests.Play("s1", 1,
+        Host.OpenLevel("s1", 1, null,
             new FsmState("Ban") { Actions = { new EXTouchBan { IsGlobal = true, Ban = true, BanBag = false } } },
             new FsmState("Free") { Actions = { new EXTouchBan { IsGlobal = true, Ban = false, BanBag = false } } },
             new FsmState("BanScene") { Actions = { new EXTouchBan { IsGlobal = false, Ban = true, BanBag = true } } },
@@ -115,18 +115,18 @@ public class GameOverTests
         GameUI ui = Panel<GameUI>();
         try
         {
-            LevelSceneTests.Fsm.SetState("Ban");
+            Host.LevelFsm.SetState("Ban");
             Host.Click(thing);
             Assert.Equal(0, clicks);
-            LevelSceneTests.Fsm.SetState("Free");
+            Host.LevelFsm.SetState("Free");
             Host.Click(thing);
             Assert.Equal(1, clicks);
 
-            LevelSceneTests.Fsm.SetState("BanScene");
+            Host.LevelFsm.SetState("BanScene");
             Host.Click(thing);
             Assert.Equal(1, clicks);
             Assert.False(ui.NextStageBtn.enabled);
-            LevelSceneTests.Fsm.SetState("FreeScene");
+            Host.LevelFsm.SetState("FreeScene");
             Host.Click(thing);
             Assert.Equal(2, clicks);
             Assert.True(ui.NextStageBtn.enabled);

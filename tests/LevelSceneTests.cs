@@ -8,30 +8,6 @@ using Xunit;
 [Collection("Game")]
 public class LevelSceneTests
 {
-    /// <summary>The FSM of the level scene built last.</summary>
-    internal static PlayMakerFSM Fsm;
-
-    /// <summary>Starts a level through CreateLevel; its scene holds the camera and a root with LevelScene and an FSM idle until set.</summary>
-    internal static void Play(string id, int stages, params FsmState[] states)
-    {
-        Host.Build = name =>
-        {
-            if (!name.StartsWith("Level"))
-            {
-                return;
-            }
-            Host.MainCamera();
-            var root = new GameObject("Level");
-            Host.Set(root.AddComponent<LevelScene>(), "m_TotalStage", stages);
-            Fsm = root.AddComponent<PlayMakerFSM>();
-            Fsm.Fsm.States.Add(new FsmState("Idle"));
-            Fsm.Fsm.States.AddRange(states);
-            Fsm.Fsm.StartState = "Idle";
-        };
-        SXSingleton<LevelManager>.SP.CreateLevel(id);
-        Host.Frames();
-    }
-
     static GameUI UI
     {
         get { return GameObject.Find("UIRoot").GetComponentInChildren<GameUI>(); }
@@ -45,13 +21,13 @@ public class LevelSceneTests
         PlayMakerGlobals.Instance.Variables.IntVariables.Add(global);
         try
         {
-            Play("s1", 3);
+            Host.OpenLevel("s1", 3);
             GuidePanel guide = GameObject.Find("UIRoot").GetComponentInChildren<GuidePanel>();
             Assert.True(guide.gameObject.activeSelf);
             Host.Click(guide.GetComponentInChildren<Button>().gameObject);
             Assert.Equal(1f, Time.timeScale);
 
-            Play("s1", 3,
+            Host.OpenLevel("s1", 3, null,
                 new FsmState("Set1") { Actions = { new EXSetStage { Stage = 1 } } },
                 new FsmState("SetFar") { Actions = { new EXSetStage { Stage = 9 } } },
                 new FsmState("Hide") { Actions = { new EXCameraVisbleStageBox { Visble = false } } },
@@ -73,20 +49,20 @@ public class LevelSceneTests
             Host.Click(ui.PreStageBtn.gameObject);
             Assert.Equal(8.55f, cam.position.x, 3);
 
-            Fsm.SetState("Set1");
+            Host.LevelFsm.SetState("Set1");
             Assert.Equal(0f, cam.position.x);
             Assert.True(!ui.PreStageBtn.gameObject.activeSelf && ui.NextStageBtn.gameObject.activeSelf);
             Assert.Equal(1, global.Value);
 
-            Fsm.SetState("Hide");
-            Fsm.SetState("SetFar");
+            Host.LevelFsm.SetState("Hide");
+            Host.LevelFsm.SetState("SetFar");
             Assert.Equal(17.1f, cam.position.x, 3);
             Assert.False(ui.StageBtnBox.activeSelf);
-            Fsm.SetState("Show");
+            Host.LevelFsm.SetState("Show");
             Assert.True(ui.StageBtnBox.activeSelf);
 
             SXEventManager.SP.ExecuteEvent(EXEvent.GameOver);
-            Assert.True(Fsm);
+            Assert.True(Host.LevelFsm);
             Host.Frames();
             Assert.Equal(new[] { cam.gameObject }, SceneManager.GetActiveScene().GetRootGameObjects());
             Host.Frames();

@@ -20,16 +20,7 @@ public class SetUpPanelTests
         Host.FreshSave();
         SXSingleton<EXUserDataManager>.SP.IsFrist = false;
         SXSingleton<EXUserDataManager>.SP.IsGuide = true;
-        Host.Build = name =>
-        {
-            if (name == "Level1")
-            {
-                Host.MainCamera();
-                new GameObject("Level").AddComponent<LevelScene>();
-            }
-        };
-        SXSingleton<LevelManager>.SP.CreateLevel("s1");
-        Host.Frames();
+        Host.OpenLevel("s1");
         Host.Click(UIRoot.GetComponentInChildren<GameUI>().MenuBtn.gameObject);
         return UIRoot.GetComponentInChildren<SetUpPanel>();
     }

@@ -7,26 +7,12 @@ using UnityEngine.UI;
 using Xunit;
 
 [Collection("Game")]
-public class TipPanelTests : IDisposable
+public class TipPanelTests
 {
-    readonly byte[] m_Save = File.ReadAllBytes(Host.SavePath);
-
-    public void Dispose()
-    {
-        File.WriteAllBytes(Host.SavePath, m_Save);
-        SXSingleton<EXUserDataManager>.SP.Init();
-    }
-
     static GameUI OpenLevel(string id)
     {
         SXSingleton<EXUserDataManager>.SP.IsGuide = true;
-        Host.Build = name =>
-        {
-            Host.MainCamera();
-            new GameObject(name).AddComponent<LevelScene>();
-        };
-        SXSingleton<LevelManager>.SP.CreateLevel(id);
-        Host.Frames(2);
+        Host.OpenLevel(id);
         return UnityEngine.Object.FindObjectOfType<GameUI>();
     }
 
