@@ -111,4 +111,78 @@ public class FsmActionTests
         fsm.SendEvent("Off");
         Assert.Equal(0, loops());
     }
+
+    [Fact]
+    public void StateActionsSwitchOtherFsmsAndKeepTheirStateWhenAsked()
+    {
+        PlayMakerFSM door = null, lamp = null, fan = null;
+        Host.Load("FsmStates", () =>
+        {
+            new GameObject("Controller").AddComponent<EXFsmController>();
+            lamp = Fsm(new GameObject("Lamp"), "Off", new FsmState("Off"), new FsmState("On"), new FsmState("Broken"));
+            fan = Fsm(new GameObject("Fan"), "Off", new FsmState("Off"), new FsmState("Spin"));
+            door = Fsm(new GameObject("Door"), "Shut",
+                new FsmState("Shut") { Actions = { new EXInitState(), new EXAnimatorEventToState { FsmComponent = lamp, StateName = "On", listenerEvent = "Opened", eatEvents = true } }, Transitions = { { "Opened", "Open" }, { "Creak", "Open" } } },
+                new FsmState("Open") { Actions = { new EXFsmChangeState { FsmComponent = fan, StateName = "Spin" } } });
+            EXHelpUtils.ChangeFSMState(lamp, "Broken");
+        });
+        Assert.Equal("Broken", lamp.ActiveStateName);
+
+        door.SendEvent("Opened");
+        Assert.Equal("On", lamp.ActiveStateName);
+        Assert.Equal("Shut", door.ActiveStateName);
+        door.SendEvent("Creak");
+        Assert.Equal("Open", door.ActiveStateName);
+        Assert.Equal("Spin", fan.ActiveStateName);
+
+        door.gameObject.SetActive(false);
+        door.gameObject.SetActive(true);
+        fan.gameObject.SetActive(false);
+        fan.gameObject.SetActive(true);
+        Assert.Equal("Open", door.ActiveStateName);
+        Assert.Equal("Off", fan.ActiveStateName);
+
+        EXFsmController.SP.ChangeFSMState(fan, "Spin");
+        Assert.Equal("Off", fan.ActiveStateName);
+        EXFsmController.SP.AddFsm(fan);
+        EXFsmController.SP.ChangeFSMState(fan, "Spin");
+        Assert.Equal("Spin", fan.ActiveStateName);
+        EXHelpUtils.ChangeFSMState(fan, "Off");
+        Assert.Equal("Off", fan.ActiveStateName);
+    }
+
+    [Fact]
+    public void AnimatorStopDestroySelfAndDistanceActions()
+    {
+        Animator anim = null;
+        GameObject crate = null;
+        var a = new FsmVector3 { Value = Vector3.zero };
+        var b = new FsmVector3 { Value = new Vector3(3, 4, 9) };
+        var distance = new FsmFloat();
+        PlayMakerFSM fsm = null;
+        Host.Load("FsmAnimator", () =>
+        {
+            anim = new GameObject("Chest").AddComponent<Animator>();
+            crate = new GameObject("Crate");
+            var chest = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = anim.gameObject };
+            fsm = Fsm(crate, "Measure",
+                new FsmState("Measure") { Actions = { new EXVector2Distance { oneVariable = a, towVariable = b, storeDistance = distance, everyFrame = true } }, Transitions = { { "Stop", "Stop" } } },
+                new FsmState("Stop") { Actions = { new EXAnimatorStop { gameObject = chest, stateName = "Open", layer = new FsmInt(), normalizedTime = 0.5f } }, Transitions = { { "Start", "Start" } } },
+                new FsmState("Start") { Actions = { new EXAnimatorStopStart { gameObject = chest, stateName = "Shut", layer = 0 }, new EXDestroySelf { gameObject = new FsmOwnerDefault(), delay = 1f } } });
+        });
+        Assert.Equal(5f, distance.Value);
+        b.Value = new Vector3(6, 8, 0);
+        Host.Frames();
+        Assert.Equal(10f, distance.Value);
+
+        fsm.SendEvent("Stop");
+        Assert.Equal(("Open", 0.5f, false), (anim.CurrentState, anim.NormalizedTime, anim.enabled));
+        anim.enabled = true;
+        fsm.SendEvent("Start");
+        Assert.Equal(("Shut", 0f, false), (anim.CurrentState, anim.NormalizedTime, anim.enabled));
+        Host.Frames(1, 0.5f);
+        Assert.True(crate);
+        Host.Frames(1, 0.75f);
+        Assert.False(crate);
+    }
 }

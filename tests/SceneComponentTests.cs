@@ -96,4 +96,46 @@ public class SceneComponentTests
         Assert.Null(atlas.GetSprite("missing"));
         Assert.Null(atlas.GetSprite(icon, "missing"));
     }
+
+    [Fact]
+    public void ClickUnderlineScrollingAndSpawnersFollowTheirRules()
+    {
+        ClickAnim click = null;
+        Text label = null;
+        Material sea = null;
+        Host.Load("Effects", () =>
+        {
+            Host.MainCamera();
+            click = new GameObject("Click", typeof(Animator)).AddComponent<ClickAnim>();
+            label = new GameObject("Label", typeof(RectTransform)).AddComponent<Text>();
+            label.text = "Play";
+            label.gameObject.AddComponent<TextUnderLine>();
+            var uv = new GameObject("Sea", typeof(SpriteRenderer)).AddComponent<SXSpriteRendererOffsetUV>();
+            Host.Set(uv, "m_SpeedX", 0.75f);
+            sea = uv.GetComponent<Renderer>().material;
+            new GameObject("Gun").AddComponent<scrollTDP>();
+        });
+
+        Player.Pointer(new Vector3(3, 4, -10), true);
+        Host.Frames(2, 0.75f);
+        Player.Pointer(new Vector3(3, 4, -10), false);
+        Assert.Equal(new Vector3(3, 4, 0), click.transform.position);
+        Assert.Equal("ClickAnim", click.GetComponent<Animator>().CurrentState);
+
+        Text line = label.transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal("____", line.text);
+        Assert.False(line.raycastTarget);
+        Assert.Null(line.GetComponent<TextUnderLine>());
+
+        Assert.InRange(sea.mainTextureOffset.x, 0.13f, 0.15f);
+
+        Rigidbody2D[] shots = Object.FindObjectsOfType<Rigidbody2D>();
+        Assert.Equal(2, shots.Length);
+        Assert.All(shots, shot =>
+        {
+            Assert.InRange(shot.RelativeForce.x, -180, -121);
+            Assert.Equal(200, shot.RelativeForce.y);
+            Assert.InRange(shot.transform.localEulerAngles.z, -30, 29);
+        });
+    }
 }
