@@ -104,7 +104,6 @@ namespace SunX
             {
                 m_Press = hit;
                 m_Moved = false;
-                data.pressPosition = data.position;
                 send<IPointerDownHandler>(hit, h => h.OnPointerDown(data));
             }
             else if (Input.GetMouseButton(0) && m_Press && data.position.x != m_LastPosition.x | data.position.y != m_LastPosition.y)
@@ -123,7 +122,6 @@ namespace SunX
             }
             if (Input.GetMouseButtonUp(0) && m_Press)
             {
-                data.pointerPress = m_Press;
                 send<IPointerUpHandler>(m_Press, h => h.OnPointerUp(data));
                 if (drag.IsDragging)
                 {

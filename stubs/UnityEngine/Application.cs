@@ -166,7 +166,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; internal set; }
     }
 
     /// <summary>Plays nothing: keeps clip, loop, volume, pitch and whether it is playing.</summary>

@@ -102,10 +102,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)Activator.CreateInstance(typeof(T), true);
-        }
     }
 
     public sealed class GameObject : Object
@@ -154,8 +150,6 @@ namespace UnityEngine
             get { return m_Tag; }
             set { m_Tag = value; }
         }
-
-        public int layer { get; set; }
 
         public bool activeSelf
         {
@@ -492,11 +486,6 @@ namespace UnityEngine
             set { m_LocalEulerAngles = value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return m_Parent == null ? m_LocalEulerAngles : m_Parent.eulerAngles + m_LocalEulerAngles; }
-        }
-
         public void Rotate(Vector3 eulers)
         {
             m_LocalEulerAngles = m_LocalEulerAngles + eulers;
@@ -528,11 +517,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent != null)
@@ -540,11 +524,6 @@ namespace UnityEngine
                 m_Parent.m_Children.Remove(this);
                 m_Parent.m_Children.Insert(Math.Min(index, m_Parent.m_Children.Count), this);
             }
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         public void SetParent(Transform parent)
@@ -590,12 +569,6 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = value; }
-        }
-
         [SerializeField]
         Vector2 m_SizeDelta;
 

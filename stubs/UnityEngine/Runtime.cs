@@ -473,7 +473,7 @@ namespace UnityEngine
         static GameObject cloneTree(Transform source, Dictionary<Object, Object> map)
         {
             GameObject src = source.gameObject;
-            var go = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name, false) { tag = src.tag };
             go.m_ActiveSelf = src.m_ActiveSelf;
             map[src] = go;
             foreach (Component c in src.m_Components)
@@ -578,12 +578,10 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             frameCount++;
