@@ -39,9 +39,7 @@ public class AchievementTests
         Host.Load("Welcome", () => Host.Set(Ui<Welcome>("Welcome"), "m_SoundToggle", Ui<SXButtonToggle>("Sound")));
         AchievementCard card = Assert.Single(Object.FindObjectsOfType<AchievementCard>());
         Image img = Host.Get<Image>(card, "m_Img");
-        var fsm = new GameObject("Fsm").AddComponent<PlayMakerFSM>();
-        fsm.Fsm.States.Add(new FsmState("Get") { Actions = { new EXAchievement { AchievementID = 7 } } });
-        fsm.Fsm.StartState = "Get";
+        PlayMakerFSM fsm = Host.Fsm(new GameObject("Fsm"), new FsmState("Get") { Actions = { new EXAchievement { AchievementID = 7 } } });
         Host.Frames(41);
         Assert.Same(Pic("cj_7"), img.overrideSprite);
         Assert.Equal(-200f, card.transform.localPosition.x, 1);

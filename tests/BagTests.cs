@@ -19,17 +19,9 @@ public class BagTests
         return state;
     }
 
-    static PlayMakerFSM Fsm(string name, params FsmState[] states)
-    {
-        var fsm = new GameObject(name).AddComponent<PlayMakerFSM>();
-        fsm.Fsm.States.AddRange(states);
-        fsm.Fsm.StartState = states[0].Name;
-        return fsm;
-    }
-
     static void Run(params FsmStateAction[] actions)
     {
-        Fsm("Run", S("S", null, actions));
+        Host.Fsm(new GameObject("Run"), S("S", null, actions));
         Host.Frames(2);
     }
 
@@ -41,7 +33,7 @@ public class BagTests
     static PlayMakerFSM Target(string name)
     {
         FsmStateAction Drop(bool delete) => new EXItemDrop { fsmName = "FSM", variableName = "Item", isDeleteItem = delete, Event = Go };
-        var fsm = Fsm(name, S("Keep", "Use", Drop(false)), S("Use", "Use", Drop(true)));
+        var fsm = Host.Fsm(new GameObject(name), S("Keep", "Use", Drop(false)), S("Use", "Use", Drop(true)));
         fsm.FsmVariables.IntVariables.Add(new FsmInt { Name = "Item" });
         return fsm;
     }
@@ -67,7 +59,7 @@ public class BagTests
 
     static BagItem[] Slots()
     {
-        return Root.GetComponentInChildren<BagPanel>().ScrollView.content.GetComponentsInChildren<BagItem>(true);
+        return Host.UI<BagPanel>().ScrollView.content.GetComponentsInChildren<BagItem>(true);
     }
 
     static string Count(BagItem slot)
@@ -94,7 +86,7 @@ public class BagTests
     public void PickUpsWaitTheirTurnAndStackUpToNumPile()
     {
         GameObject box = null;
-        Level(() => box = Fsm("Box", S("A", "B", Pick(1, false)), S("B", "C", Pick(1, false)), S("C", null, Pick(1), Pick(1), Pick(4))).gameObject);
+        Level(() => box = Host.Fsm(new GameObject("Box"), S("A", "B", Pick(1, false)), S("B", "C", Pick(1, false)), S("C", null, Pick(1), Pick(1), Pick(4))).gameObject);
         Host.Click(box);
         Host.Click(box);
         Host.Frames();
@@ -120,7 +112,7 @@ public class BagTests
     [Fact]
     public void RecipeTakesItsIngredientsAndOffersTheProduct()
     {
-        Level(() => Fsm("Box", S("A", null, Pick(2), Pick(3))));
+        Level(() => Host.Fsm(new GameObject("Box"), S("A", null, Pick(2), Pick(3))));
         Ok();
         Assert.Equal(2, Slots().Single().ID);
         Ok();
@@ -139,7 +131,7 @@ public class BagTests
         {
             wrong = Target("Wrong");
             target = Target("DropTarget");
-            Fsm("Box", S("A", null, Pick(1), Pick(1)));
+            Host.Fsm(new GameObject("Box"), S("A", null, Pick(1), Pick(1)));
         });
         Ok();
         Ok();
@@ -167,14 +159,14 @@ public class BagTests
         {
             trigger = new GameObject("Trigger1", typeof(Collider2D));
             other = new GameObject("Other", typeof(Collider2D));
-            lose = Fsm("Lose", S("Idle", "Lose"), S("Lose", null, new EXGameLose { sprite = new FsmObject() }));
-            Fsm("Box", S("A", null, Pick(2)));
+            lose = Host.Fsm(new GameObject("Lose"), S("Idle", "Lose"), S("Lose", null, new EXGameLose { sprite = new FsmObject() }));
+            Host.Fsm(new GameObject("Box"), S("A", null, Pick(2)));
         });
         Ok();
         BagItem slot = Slots().Single();
         Move(slot.transform.position, true, slot.gameObject);
         Move(new Vector3(1, 0, 0), true, other);
-        Animator animator = Root.GetComponentInChildren<EXItemDragEntry>().GetComponent<Animator>();
+        Animator animator = Host.UI<EXItemDragEntry>().GetComponent<Animator>();
         Assert.Null(animator.CurrentState);
         Move(new Vector3(2, 0, 0), true, trigger, other);
         Assert.Equal("Enter", animator.CurrentState);

@@ -18,14 +18,6 @@ public class FsmActionTests
         }
     }
 
-    static PlayMakerFSM Fsm(GameObject go, string start, params FsmState[] states)
-    {
-        var fsm = go.AddComponent<PlayMakerFSM>();
-        fsm.Fsm.States.AddRange(states);
-        fsm.Fsm.StartState = start;
-        return fsm;
-    }
-
     [Fact]
     public void ScheduleTicksAfterItsDelayEveryIntervalNotWhilePausedNorAfterItsObjectIsDestroyed()
     {
@@ -35,12 +27,12 @@ public class FsmActionTests
         Host.Load("FsmSchedule", () =>
         {
             bomb = new GameObject("Bomb");
-            Fsm(bomb, "Tick", new FsmState("Tick")
+            Host.Fsm(bomb, new FsmState("Tick")
             {
                 Actions = { new EXSchedule { ID = 1, Interval = 1f, Delay = 2f, Event = new FsmEvent("Tick") }, heard }
             }).Fsm.RestartOnEnable = false;
             var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = bomb };
-            ctrl = Fsm(new GameObject("Ctrl"), "Idle",
+            ctrl = Host.Fsm(new GameObject("Ctrl"),
                 new FsmState("Idle") { Transitions = { { "Pause", "Pause" } } },
                 new FsmState("Pause") { Actions = { new EXSchedulePause { gameObject = target, ID = 1 } }, Transitions = { { "Resume", "Resume" } } },
                 new FsmState("Resume") { Actions = { new EXScheduleResume { gameObject = target, ID = 1 } } });
@@ -77,7 +69,7 @@ public class FsmActionTests
         {
             Host.MainCamera();
             door = new GameObject("Door");
-            fsm = Fsm(door, "Shut",
+            fsm = Host.Fsm(door,
                 new FsmState("Shut") { Actions = { new EXClickEvent { Event = new FsmEvent("Open") } }, Transitions = { { "Open", "Open" } } },
                 new FsmState("Open") { Transitions = { { "Open", "Broken" } } },
                 new FsmState("Broken"));
@@ -97,7 +89,7 @@ public class FsmActionTests
         PlayMakerFSM fsm = null;
         Host.Load("FsmAudio", () =>
         {
-            fsm = Fsm(new GameObject("Radio"), "Wait",
+            fsm = Host.Fsm(new GameObject("Radio"),
                 new FsmState("Wait") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 1f, stopOnExit = false } }, Transitions = { { "On", "On" } } },
                 new FsmState("On") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 0f, stopOnExit = true } }, Transitions = { { "Off", "Off" } } },
                 new FsmState("Off"));
@@ -119,9 +111,9 @@ public class FsmActionTests
         Host.Load("FsmStates", () =>
         {
             new GameObject("Controller").AddComponent<EXFsmController>();
-            lamp = Fsm(new GameObject("Lamp"), "Off", new FsmState("Off"), new FsmState("On"), new FsmState("Broken"));
-            fan = Fsm(new GameObject("Fan"), "Off", new FsmState("Off"), new FsmState("Spin"));
-            door = Fsm(new GameObject("Door"), "Shut",
+            lamp = Host.Fsm(new GameObject("Lamp"), new FsmState("Off"), new FsmState("On"), new FsmState("Broken"));
+            fan = Host.Fsm(new GameObject("Fan"), new FsmState("Off"), new FsmState("Spin"));
+            door = Host.Fsm(new GameObject("Door"),
                 new FsmState("Shut") { Actions = { new EXInitState(), new EXAnimatorEventToState { FsmComponent = lamp, StateName = "On", listenerEvent = "Opened", eatEvents = true } }, Transitions = { { "Opened", "Open" }, { "Creak", "Open" } } },
                 new FsmState("Open") { Actions = { new EXFsmChangeState { FsmComponent = fan, StateName = "Spin" } } });
             EXHelpUtils.ChangeFSMState(lamp, "Broken");
@@ -165,7 +157,7 @@ public class FsmActionTests
             anim = new GameObject("Chest").AddComponent<Animator>();
             crate = new GameObject("Crate");
             var chest = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = anim.gameObject };
-            fsm = Fsm(crate, "Measure",
+            fsm = Host.Fsm(crate,
                 new FsmState("Measure") { Actions = { new EXVector2Distance { oneVariable = a, towVariable = b, storeDistance = distance, everyFrame = true } }, Transitions = { { "Stop", "Stop" } } },
                 new FsmState("Stop") { Actions = { new EXAnimatorStop { gameObject = chest, stateName = "Open", layer = new FsmInt(), normalizedTime = 0.5f } }, Transitions = { { "Start", "Start" } } },
                 new FsmState("Start") { Actions = { new EXAnimatorStopStart { gameObject = chest, stateName = "Shut", layer = 0 }, new EXDestroySelf { gameObject = new FsmOwnerDefault(), delay = 1f } } });

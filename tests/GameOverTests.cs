@@ -20,11 +20,6 @@ public class GameOverTests
         get { return JsonMapper.ToObject(File.ReadAllText(Host.SavePath))["Levels"]; }
     }
 
-    static T Panel<T>() where T : Component
-    {
-        return GameObject.Find("UIRoot").GetComponentInChildren<T>();
-    }
-
     static void ClickAndLoad(Component button)
     {
         Host.Click(button.gameObject);
@@ -44,7 +39,7 @@ public class GameOverTests
         Sprite title = Resources.Load<Sprite>("picture/answer");
         Host.OpenLevel("s1", 1, null, Win(title));
         Host.LevelFsm.SetState("Win");
-        GameWinPanel panel = Panel<GameWinPanel>();
+        GameWinPanel panel = Host.UI<GameWinPanel>();
         Assert.True(panel.TagImg.enabled);
         Assert.Same(title, panel.TagImg.sprite);
         Assert.False(Camera.main.GetComponent<Physics2DRaycaster>().enabled);
@@ -56,7 +51,7 @@ public class GameOverTests
 
         Host.OpenLevel("s30", 1, null, Win());
         Host.LevelFsm.SetState("Win");
-        panel = Panel<GameWinPanel>();
+        panel = Host.UI<GameWinPanel>();
         Assert.False(panel.TagImg.enabled);
         ClickAndLoad(panel.NextBtn);
         Assert.Equal("StageScene", SceneManager.GetActiveScene().name);
@@ -75,7 +70,7 @@ public class GameOverTests
             Assert.Equal(2, (int)Levels["s2"]["Type"]);
             Assert.Equal(1, (int)Levels["s4"]["Type"]);
             Assert.Equal(4, Levels.Count);
-            ClickAndLoad(Panel<GameWinPanel>().HomeBtn);
+            ClickAndLoad(Host.UI<GameWinPanel>().HomeBtn);
             Assert.Equal("StageScene", SceneManager.GetActiveScene().name);
         }
         finally
@@ -91,7 +86,7 @@ public class GameOverTests
         Host.OpenLevel("s1", 1, null, new FsmState("Lose") { Actions = { new EXGameLose { sprite = (Sprite)null } } });
         PlayMakerFSM first = Host.LevelFsm;
         first.SetState("Lose");
-        GameLosePanel panel = Panel<GameLosePanel>();
+        GameLosePanel panel = Host.UI<GameLosePanel>();
         Assert.False(panel.TagImg.enabled);
         ClickAndLoad(panel.ResetBtn);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
@@ -112,7 +107,7 @@ public class GameOverTests
         int clicks = 0;
         var thing = new GameObject("Thing");
         thing.AddComponent<SXEventTriggerListener>().OnClick = (go, data) => clicks++;
-        GameUI ui = Panel<GameUI>();
+        GameUI ui = Host.UI<GameUI>();
         try
         {
             Host.LevelFsm.SetState("Ban");

@@ -16,7 +16,7 @@ public class LaunchTests
         Assert.Equal(1, (int)save["Levels"]["s1"]["Type"]);
         Assert.Equal("bgm1", SXAudioManager.SP.Music.clip.name);
         Assert.True(SXAudioManager.SP.Music.isPlaying && SXAudioManager.SP.Music.loop);
-        Assert.NotNull(GameObject.Find("UIRoot").GetComponentInChildren<BagPanel>());
+        Assert.NotNull(Host.UI<BagPanel>());
 
         // The next launch reads that save.
         File.WriteAllText(Host.SavePath, GameFixture.FirstSave);

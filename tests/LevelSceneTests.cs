@@ -8,11 +8,6 @@ using Xunit;
 [Collection("Game")]
 public class LevelSceneTests
 {
-    static GameUI UI
-    {
-        get { return GameObject.Find("UIRoot").GetComponentInChildren<GameUI>(); }
-    }
-
     [Fact]
     public void StagesMoveTheCameraAndArrowsAndGameOverLeavesOnlyTheCamera()
     {
@@ -22,7 +17,7 @@ public class LevelSceneTests
         try
         {
             Host.OpenLevel("s1", 3);
-            GuidePanel guide = GameObject.Find("UIRoot").GetComponentInChildren<GuidePanel>();
+            GuidePanel guide = Host.UI<GuidePanel>();
             Assert.True(guide.gameObject.activeSelf);
             Host.Click(guide.GetComponentInChildren<Button>().gameObject);
             Assert.Equal(1f, Time.timeScale);
@@ -33,7 +28,7 @@ public class LevelSceneTests
                 new FsmState("Hide") { Actions = { new EXCameraVisbleStageBox { Visble = false } } },
                 new FsmState("Show") { Actions = { new EXCameraVisbleStageBox { Visble = true } } });
             Assert.False(guide.gameObject.activeSelf);
-            GameUI ui = UI;
+            GameUI ui = Host.UI<GameUI>();
             Assert.Equal("1", ui.GetComponentInChildren<Text>().text);
             Transform cam = Camera.main.transform;
             Assert.Equal(0f, cam.position.x);

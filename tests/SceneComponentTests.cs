@@ -16,11 +16,10 @@ public class SceneComponentTests
         PlayMakerFSM fsm = null;
         Host.Load("HpLevel", () =>
         {
-            fsm = new GameObject("Hp").AddComponent<PlayMakerFSM>();
-            fsm.Fsm.States.Add(new FsmState("Full") { Transitions = { { "20Hp", "Low" } } });
-            fsm.Fsm.States.Add(new FsmState("Low") { Transitions = { { "0Hp", "Dead" } } });
-            fsm.Fsm.States.Add(new FsmState("Dead"));
-            fsm.Fsm.StartState = "Full";
+            fsm = Host.Fsm(new GameObject("Hp"),
+                new FsmState("Full") { Transitions = { { "20Hp", "Low" } } },
+                new FsmState("Low") { Transitions = { { "0Hp", "Dead" } } },
+                new FsmState("Dead"));
             slider = new GameObject("HpBar", typeof(RectTransform), typeof(Slider)).GetComponent<Slider>();
             slider.maxValue = 65;
             slider.value = 65;

@@ -10,19 +10,14 @@ using Object = UnityEngine.Object;
 [Collection("Game")]
 public class SetUpPanelTests
 {
-    static GameObject UIRoot
-    {
-        get { return GameObject.Find("UIRoot"); }
-    }
-
     static SetUpPanel OpenMenu()
     {
         Host.FreshSave();
         SXSingleton<EXUserDataManager>.SP.IsFrist = false;
         SXSingleton<EXUserDataManager>.SP.IsGuide = true;
         Host.OpenLevel("s1");
-        Host.Click(UIRoot.GetComponentInChildren<GameUI>().MenuBtn.gameObject);
-        return UIRoot.GetComponentInChildren<SetUpPanel>();
+        Host.Click(Host.UI<GameUI>().MenuBtn.gameObject);
+        return Host.UI<SetUpPanel>();
     }
 
     static void Slide(Slider slider, float to)
@@ -62,7 +57,7 @@ public class SetUpPanelTests
         Assert.False((bool)Save()["IsSound"]);
 
         File.SetLastWriteTimeUtc(Host.SavePath, new DateTime(2000, 1, 1));
-        Host.Click(UIRoot.GetComponentInChildren<GameUI>().MenuBtn.gameObject);
+        Host.Click(Host.UI<GameUI>().MenuBtn.gameObject);
         Assert.True(panel.gameObject.activeSelf);
         Host.Click(Close(panel));
         Assert.Equal(2000, File.GetLastWriteTimeUtc(Host.SavePath).Year);
@@ -73,7 +68,7 @@ public class SetUpPanelTests
     {
         SetUpPanel panel = OpenMenu();
         Host.Click(panel.HelpBtn.gameObject);
-        GuidePanel guide = UIRoot.GetComponentInChildren<GuidePanel>();
+        GuidePanel guide = Host.UI<GuidePanel>();
         Assert.Equal(0, Time.timeScale);
         Host.Click(Close(guide));
         Assert.False(guide.gameObject.activeSelf);
@@ -98,7 +93,7 @@ public class SetUpPanelTests
     {
         SetUpPanel panel = OpenMenu();
         Host.Click(panel.AnswerBtn.gameObject);
-        Assert.True(UIRoot.GetComponentInChildren<TipPanel>().gameObject.activeInHierarchy);
+        Assert.True(Host.UI<TipPanel>().gameObject.activeInHierarchy);
         Assert.False(panel.gameObject.activeSelf);
 
         panel = OpenMenu();
@@ -109,8 +104,8 @@ public class SetUpPanelTests
         Assert.False(level);
         Assert.NotNull(Object.FindObjectOfType<LevelScene>());
 
-        Host.Click(UIRoot.GetComponentInChildren<GameUI>().MenuBtn.gameObject);
-        Host.Click(UIRoot.GetComponentInChildren<SetUpPanel>().HomeBtn.gameObject);
+        Host.Click(Host.UI<GameUI>().MenuBtn.gameObject);
+        Host.Click(Host.UI<SetUpPanel>().HomeBtn.gameObject);
         Host.Frames();
         Assert.Equal("Welcome", SceneManager.GetActiveScene().name);
     }
