@@ -17,8 +17,7 @@ public class AchievementTests
 
     static T Ui<T>(string name, Transform parent = null) where T : Component
     {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent, false);
+        GameObject go = Host.Ui(name, parent);
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 

@@ -16,16 +16,6 @@ public class StageSceneTests
         SXSingleton<EXUserDataManager>.SP.ChangeLevelDataType("s1");
     }
 
-    static GameObject Ui(string name, Transform parent = null)
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        if (parent)
-        {
-            go.transform.SetParent(parent, false);
-        }
-        return go;
-    }
-
     [Fact]
     public void StageSceneListsLevelsAndSecondClickStartsUnlockedLevel()
     {
@@ -33,15 +23,15 @@ public class StageSceneTests
         Transform box = null;
         Host.Load("StageScene", () =>
         {
-            GameObject prefab = Ui("Item");
+            GameObject prefab = Host.Ui("Item");
             NumStageItem item = prefab.AddComponent<NumStageItem>();
-            Host.Set(item, "m_NumTxt", Ui("Num", prefab.transform).AddComponent<Text>());
-            Host.Set(item, "m_SelectedImg", Ui("Selected", prefab.transform).AddComponent<Image>());
+            Host.Set(item, "m_NumTxt", Host.Ui("Num", prefab.transform).AddComponent<Text>());
+            Host.Set(item, "m_SelectedImg", Host.Ui("Selected", prefab.transform).AddComponent<Image>());
             Host.Set(item, "m_NormaledColor", Normal);
             Host.Set(item, "m_SelectedColor", Selected);
             Host.Set(item, "m_DisableColor", Disabled);
-            box = Ui("Box").transform;
-            StageScene scene = Ui("StageScene").AddComponent<StageScene>();
+            box = Host.Ui("Box").transform;
+            StageScene scene = Host.Ui("StageScene").AddComponent<StageScene>();
             Host.Set(scene, "m_ItemPrefab", item);
             Host.Set(scene, "m_Box", box);
         });
@@ -88,21 +78,21 @@ public class StageSceneTests
         Transform content = null, box = null;
         Host.Load("CardStageScene", () =>
         {
-            GameObject scroll = Ui("Scroll");
-            content = Ui("Content", scroll.transform).transform;
+            GameObject scroll = Host.Ui("Scroll");
+            content = Host.Ui("Content", scroll.transform).transform;
             for (int i = 0; i < 30; i++)
             {
-                GameObject mark = Ui("Bookmark" + i, content);
+                GameObject mark = Host.Ui("Bookmark" + i, content);
                 Bookmark bookmark = mark.AddComponent<Bookmark>();
-                GameObject img = Ui("Img", mark.transform);
+                GameObject img = Host.Ui("Img", mark.transform);
                 Host.Set(bookmark, "m_Image", img.AddComponent<Image>());
                 img.AddComponent<SXImageGray>();
                 Host.Set(bookmark, "m_Listener", img.AddComponent<SXEventTriggerListener>());
-                bookmark.TGYZ = Ui("TGYZ", mark.transform).AddComponent<Image>();
+                bookmark.TGYZ = Host.Ui("TGYZ", mark.transform).AddComponent<Image>();
                 bookmark.TGYZ.enabled = false;
             }
-            box = Ui("Box").transform;
-            CardStageScene scene = Ui("CardStageScene").AddComponent<CardStageScene>();
+            box = Host.Ui("Box").transform;
+            CardStageScene scene = Host.Ui("CardStageScene").AddComponent<CardStageScene>();
             Host.Set(scene, "m_ScrollRect", scroll.AddComponent<ScrollRect>());
             Host.Set(scene, "m_Box", box);
         });
