@@ -298,6 +298,7 @@ namespace UnityEngine
     {
         internal GameObject m_GameObject;
         internal bool m_Awoken;
+        internal bool m_Started;
 
         public GameObject gameObject
         {

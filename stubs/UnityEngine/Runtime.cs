@@ -277,10 +277,10 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
+                    // An exception ends the whole coroutine, as in Unity.
                     Debug.LogException(e);
-                    more = false;
-                    co.m_Stack.Clear();
-                    co.m_Stack.Push(top);
+                    co.m_Done = true;
+                    return;
                 }
                 if (!more)
                 {
@@ -378,13 +378,11 @@ namespace UnityEngine
             return list;
         }
 
-        static readonly HashSet<MonoBehaviour> s_Started = new HashSet<MonoBehaviour>();
-
         static void message(string name)
         {
             foreach (MonoBehaviour mb in behaviours())
             {
-                if (s_Started.Contains(mb) && mb.isActiveAndEnabled)
+                if (mb.m_Started && mb.isActiveAndEnabled)
                 {
                     Call(mb, name);
                 }
@@ -405,9 +403,10 @@ namespace UnityEngine
                 any = false;
                 foreach (MonoBehaviour mb in behaviours())
                 {
-                    if (mb.isActiveAndEnabled && s_Started.Add(mb))
+                    if (mb.isActiveAndEnabled && !mb.m_Started)
                     {
                         any = true;
+                        mb.m_Started = true;
                         Call(mb, "Start");
                     }
                 }
@@ -425,7 +424,6 @@ namespace UnityEngine
                     DestroyNow(pair.Key);
                 }
             }
-            s_Started.RemoveWhere(mb => mb.m_Destroyed);
         }
 
         static void loadScene()
