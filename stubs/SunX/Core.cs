@@ -202,7 +202,8 @@ namespace SunX
 
         public static void Initialize()
         {
-            SXDirector.SP.Empty();
+            // The director runs the queue from its Update.
+            _ = SXDirector.SP;
         }
 
         public static void QueueOnMainThread(Action<object> action)

@@ -49,10 +49,6 @@ namespace SunX
             SceneManager.LoadScene(sceneName);
         }
 
-        public void Empty()
-        {
-        }
-
         void Update()
         {
             if (Input.GetKeyDown(KeyCode.Escape))
