@@ -105,6 +105,24 @@ public class FsmActionTests
     }
 
     [Fact]
+    public void HidingTheParentStopsTheLoopsItsObjectsStarted()
+    {
+        var clip = Resources.Load<AudioClip>("sound/win");
+        GameObject shelf = null;
+        Host.OpenLevel("s1", 1, () =>
+        {
+            shelf = new GameObject("Shelf");
+            Host.Fsm(new GameObject("Radio"), new FsmState("On") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 0f, stopOnExit = false } } })
+                .transform.SetParent(shelf.transform);
+        });
+        Host.Frames();
+        Assert.Contains(SXAudioManager.SP.GetComponents<AudioSource>(), s => s.clip == clip && s.isPlaying);
+
+        shelf.SetActive(false);
+        Assert.DoesNotContain(SXAudioManager.SP.GetComponents<AudioSource>(), s => s.clip == clip && s.isPlaying);
+    }
+
+    [Fact]
     public void StateActionsSwitchOtherFsmsAndKeepTheirStateWhenAsked()
     {
         PlayMakerFSM door = null, lamp = null, fan = null;

@@ -132,13 +132,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The changed object itself is visited whatever its own flag; an inactive child is skipped.</summary>
         static void activate(Transform t, bool on)
         {
             GameObject go = t.gameObject;
-            if (!go.m_ActiveSelf)
-            {
-                return;
-            }
             foreach (Component c in go.m_Components.ToArray())
             {
                 if (on)
@@ -163,7 +160,10 @@ namespace UnityEngine
             }
             foreach (Transform child in t.m_Children.ToArray())
             {
-                activate(child, on);
+                if (child.gameObject.m_ActiveSelf)
+                {
+                    activate(child, on);
+                }
             }
         }
 
