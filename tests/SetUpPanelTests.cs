@@ -51,6 +51,8 @@ public class SetUpPanelTests
         Slide(panel.SoundSlider, 0.257f);
         Assert.Equal(25, SXAudioManager.SP.MusicVolume);
         Assert.False(panel.SoundToggle.isDisable);
+        Host.Click(panel.SoundToggle.gameObject);
+        Assert.False(panel.SoundToggle.isDisable);
         Host.Click(Close(panel));
         Assert.False(panel.gameObject.activeSelf);
         Assert.Equal(25, (int)Save()["SoundVolume"]);
