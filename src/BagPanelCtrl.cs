@@ -2,6 +2,7 @@ using SunX;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// BagPanel的UI逻辑类
@@ -15,6 +16,7 @@ public class BagPanelCtrl : SXUICtrlTemplate<BagPanel>
     private Queue<BagItemVo> m_queue = null;
     private BagItem m_DragItem = null;
     private bool m_IsShowing;
+    private bool m_IsBagBan;
 
     public BagPanelCtrl(SXUIVo vo) : base(vo)
     {
@@ -23,6 +25,7 @@ public class BagPanelCtrl : SXUICtrlTemplate<BagPanel>
         SXEventManager.SP.AddEvent(EXEvent.BagAddItem, onBagAddItem, this);
         SXEventManager.SP.AddEvent(EXEvent.BagDragItem, onBagDragItem, this);
         SXEventManager.SP.AddEvent(EXEvent.BagItemDrop, onBagItemDrop, this);
+        SXEventManager.SP.AddEvent(EXEvent.GameBagBan, onGameBagBan, this);
         m_Items = new Dictionary<int, BagItem>(16);
         m_queue = new Queue<BagItemVo>(8);
     }
@@ -75,6 +78,7 @@ public class BagPanelCtrl : SXUICtrlTemplate<BagPanel>
         {
             BagItem newitem = UnityEngine.Object.Instantiate(m_view.BagItemPrefab, m_view.ScrollView.content, false);
             newitem.Init(vo);
+            banItem(newitem);
             m_Items.Add(vo.ID, newitem);
         }
 
@@ -164,6 +168,25 @@ public class BagPanelCtrl : SXUICtrlTemplate<BagPanel>
         }
         m_DragItem = null;
 
+    }
+
+    void onGameBagBan(string tag, params object[] args)
+    {
+        // True bans the bag until false is sent again.
+        m_IsBagBan = (bool)args[0];
+        foreach (BagItem item in m_Items.Values)
+        {
+            banItem(item);
+        }
+    }
+
+    void banItem(BagItem item)
+    {
+        // A banned slot still shows, but takes no pointer, so no drag starts from it.
+        foreach (Graphic graphic in item.GetComponentsInChildren<Graphic>(true))
+        {
+            graphic.raycastTarget = !m_IsBagBan;
+        }
     }
 
     System.Collections.IEnumerator checkItemQueue()

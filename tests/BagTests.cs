@@ -151,6 +151,31 @@ public class BagTests
     }
 
     [Fact]
+    public void ABannedBagStartsNoDragUntilItIsFreedAgain()
+    {
+        PlayMakerFSM target = null;
+        Host.OpenLevel("s1", 1, () =>
+        {
+            target = Target("DropTarget");
+            Host.Fsm(new GameObject("Box"), S("A", null, Pick(1), Pick(1)));
+        },
+            new FsmState("Ban") { Actions = { new EXTouchBan { IsGlobal = false, Ban = true, BanBag = true } } },
+            new FsmState("Free") { Actions = { new EXTouchBan { IsGlobal = false, Ban = false, BanBag = false } } });
+        Host.Frames();
+        Ok();
+        Ok();
+        BagItem slot = Slots().Single();
+
+        Host.LevelFsm.SetState("Ban");
+        Drag(slot, target.gameObject, () => Assert.Null(Host.UI<EXItemDragEntry>()));
+        Assert.Equal("2", Count(slot));
+        Host.LevelFsm.SetState("Free");
+        Drag(slot, target.gameObject, () => Assert.Equal("", Count(slot)));
+        Assert.Equal("Use", target.ActiveStateName);
+        Run(new EXDeleteBagItem { itemID = 1, deleteAll = true });
+    }
+
+    [Fact]
     public void DragTriggersPlayTheirAnimationsAndALossEndsTheDrag()
     {
         GameObject trigger = null, other = null;
