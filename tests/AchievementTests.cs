@@ -61,11 +61,12 @@ public class AchievementTests
     }
 
     [Fact]
-    public void SceneListsAchievementsOnPagesOf12AndBackOpensStageScene()
+    public void SceneListsAchievementsOnPagesOf12TurnsThemAndBackOpensStageScene()
     {
         Host.FreshSave();
         SXSingleton<EXUserDataManager>.SP.SetAchievement(13);
-        SXButtonScale back = null;
+        SXSingleton<EXUserDataManager>.SP.SetAchievement(49);
+        SXButtonScale back = null, pre = null, next = null;
         RectTransform content = null;
         Host.Load("AchievementScene", () =>
         {
@@ -79,12 +80,28 @@ public class AchievementTests
             Host.Set(scene, "m_PageView", view);
             back = Ui<SXButtonScale>("Back");
             back.onClick.AddListener(scene.ClickBack);
+            Host.Set(scene, "m_PreBtn", pre = Ui<SXButtonScale>("Pre"));
+            pre.onClick.AddListener(view.PrePage);
+            Host.Set(scene, "m_NextBtn", next = Ui<SXButtonScale>("Next"));
+            next.onClick.AddListener(view.NextPage);
         });
         int n = SXSingleton<AchievementVoCfgMgr>.SP.AchievementVoLists.Count;
         Assert.Equal((n + 11) / 12, content.childCount);
         Assert.Equal(n, content.GetComponentsInChildren<AchievementItem>(true).Length);
         Assert.Same(Pic("cj_13"), content.GetChild(1).GetChild(0).GetComponentInChildren<Image>().sprite);
         Assert.Null(content.GetChild(1).GetChild(1).GetComponentInChildren<Image>().sprite);
+
+        System.Func<int[]> shown = () => Enumerable.Range(0, content.childCount).Where(i => content.GetChild(i).gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { 0 }, shown());
+        for (int i = 0; i < 5; i++)
+        {
+            Host.Click(next.gameObject);
+        }
+        Assert.Equal(new[] { 4 }, shown());
+        Assert.Same(Pic("cj_49"), content.GetChild(4).GetChild(0).GetComponentInChildren<Image>().sprite);
+        Assert.Equal(12, content.GetChild(4).childCount);
+        Host.Click(pre.gameObject);
+        Assert.Equal(new[] { 3 }, shown());
 
         Host.Click(back.gameObject);
         Host.Frames();
@@ -163,6 +180,8 @@ public class AchievementTests
         Image shown = s_Panels.canvas.GetChild(children).GetChild(0).GetComponent<Image>();
         Assert.Same(Pic("cj_1"), shown.sprite);
         Assert.Equal("[1]", Saved("readAchi"));
+        Host.Click(shown.transform.parent.GetChild(1).gameObject);
+        Assert.False(shown.transform.parent.gameObject.activeSelf);
 
         Host.Click(s_Panels.father.GetChild(1).gameObject);
         Assert.Equal(children + 1, s_Panels.canvas.childCount);

@@ -232,13 +232,33 @@ namespace SunX
     public class SXPageView : MonoBehaviour
     {
         public RectTransform content;
+        int m_Page;
 
         /// <summary>Shows that page child only.</summary>
         public void Init(int page)
         {
+            m_Page = page;
             for (int i = 0; i < content.childCount; i++)
             {
                 content.GetChild(i).gameObject.SetActive(i == page);
+            }
+        }
+
+        /// <summary>Shows the page before; the first page stays.</summary>
+        public void PrePage()
+        {
+            if (m_Page > 0)
+            {
+                Init(m_Page - 1);
+            }
+        }
+
+        /// <summary>Shows the page after; the last page stays.</summary>
+        public void NextPage()
+        {
+            if (m_Page < content.childCount - 1)
+            {
+                Init(m_Page + 1);
             }
         }
     }

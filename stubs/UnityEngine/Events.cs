@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Events (Unity engine): UnityEvent with runtime listeners and serialized calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine.Events
@@ -11,7 +12,7 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        /// <summary>Serialized calls: a method by name on the target object's components.</summary>
+        /// <summary>Serialized calls: a method by name on the target object's components, else on the object itself.</summary>
         List<(GameObject target, string method, string arg)> m_Calls = new List<(GameObject, string, string)>();
 
         internal void AddPersistentCall(GameObject target, string method, string arg)
@@ -37,12 +38,13 @@ namespace UnityEngine.Events
                 {
                     continue;
                 }
-                foreach (Component c in call.target.GetComponents<Component>())
+                foreach (Object o in call.target.GetComponents<Component>().Append<Object>(call.target))
                 {
-                    MethodInfo m = c.GetType().GetMethod(call.method, BindingFlags.Instance | BindingFlags.Public);
+                    MethodInfo m = o.GetType().GetMethod(call.method, BindingFlags.Instance | BindingFlags.Public);
                     if (m != null)
                     {
-                        m.Invoke(c, m.GetParameters().Length == 0 ? null : (call.arg != null ? new object[] { call.arg } : args));
+                        ParameterInfo[] parameters = m.GetParameters();
+                        m.Invoke(o, parameters.Length == 0 ? null : (call.arg != null ? new object[] { Convert.ChangeType(call.arg, parameters[0].ParameterType) } : args));
                         break;
                     }
                 }
