@@ -73,6 +73,7 @@ public class AnswerPanelCtrl : SXUICtrlTemplate<AnswerPanel>
         int len = m_Lists.Count;
         if (len <= 1)
         {
+            m_page = 0;
             m_view.NextBtn.gameObject.SetActive(false);
             m_view.PreBtn.gameObject.SetActive(false);
             return;

@@ -12,10 +12,15 @@ public class EXAudioCtrl:MonoBehaviour
     /// Loops started here, each clip at most once, so that OnDisable can stop them.
     /// </summary>
     List<AudioClip> m_loops;
+    /// <summary>
+    /// Loops waiting for their delay; StopLoopSound takes a clip out so that it never starts.
+    /// </summary>
+    List<AudioClip> m_delayedLoops;
 
     void Awake()
     {
         m_loops = new List<AudioClip>(2);
+        m_delayedLoops = new List<AudioClip>(2);
     }
     void OnDisable()
     {
@@ -26,6 +31,7 @@ public class EXAudioCtrl:MonoBehaviour
             SXAudioManager.SP.StopSound(m_loops[len]);
         }
         m_loops.Clear();
+        m_delayedLoops.Clear();
     }
 
     public void PlaySoundFSMAction(AudioClip audioClip, float delayTime, bool loop)
@@ -38,6 +44,10 @@ public class EXAudioCtrl:MonoBehaviour
         }
         else
         {
+            if (loop)
+            {
+                m_delayedLoops.Add(audioClip);
+            }
             StartCoroutine(delayPlaySound(audioClip, loop, delayTime));
         }
     }
@@ -57,6 +67,7 @@ public class EXAudioCtrl:MonoBehaviour
         SXAudioManager.SP.StopSound(audioClip);
         // Removing a clip that is not in the list does nothing.
         m_loops.Remove(audioClip);
+        m_delayedLoops.RemoveAll(clip => clip == audioClip);
     }
 
     void playSound(AudioClip audioClip, bool loop)
@@ -76,7 +87,11 @@ public class EXAudioCtrl:MonoBehaviour
     IEnumerator delayPlaySound(AudioClip audioClip, bool loop, float time)
     {
         yield return new WaitForSeconds(time);
-        playSound(audioClip, loop);
+        // A loop stopped while it waited is not started.
+        if (!loop || m_delayedLoops.Remove(audioClip))
+        {
+            playSound(audioClip, loop);
+        }
     }
 
 }

@@ -36,7 +36,6 @@ public class EXSchedule : FsmStateAction, IEXSchedule
         // -1 is passed for repeats with priority 1000; the timer is keyed by onLoop together with
         // this instance.
         SXSchedule.SP.AddScheduleTimer(onLoop, this, Interval.Value, Delay.Value, -1, 1000, Pasued.Value);
-        // Adding the same ID twice to one object throws, because the map uses Dictionary.Add.
         m_EXScheduleCom.Schedule(ID.Value, this);
         Finish();
     }

@@ -33,9 +33,8 @@ public class EXScheduleCom : MonoBehaviour
 	/// <param name="schedule"></param>
 	public void Schedule(int ID, IEXSchedule schedule)
 	{
-		// A duplicate ID throws ArgumentException; it must be removed before it is registered
-		// again.
-		m_Maps.Add(ID,schedule);
+		// A registered ID is taken over by the new schedule.
+		m_Maps[ID] = schedule;
 	}
 
 	/// <summary>

@@ -48,10 +48,7 @@ public class LevelInfoBox : MonoBehaviour
             SXSingleton<EXUserDataManager>.SP.addCompleteStage(levelID);
         }
 
-        if (SXSingleton<EXUserDataManager>.SP.isstageComplete(levelID))
-        {
-            UpdatePass(true);
-        }
+        UpdatePass(SXSingleton<EXUserDataManager>.SP.isstageComplete(levelID));
     }
 
     /// <summary>

@@ -100,8 +100,13 @@ public class NumStageItem : StageItem, IPointerClickHandler
                 break;
         }
 
-        // Any lock change hides the selection highlight but leaves the select type unchanged.
+        // A lock change hides the selection highlight; an unlocked item then shows its select type
+        // again.
         m_SelectedImg.enabled = false;
+        if (m_lockType != LockType_Lock)
+        {
+            updateSelected();
+        }
     }
 
     void updateSelected()

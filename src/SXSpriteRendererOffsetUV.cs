@@ -19,6 +19,12 @@ public class SXSpriteRendererOffsetUV : MonoBehaviour
         m_Material = GetComponent<Renderer>().material;
     }
 
+    void OnDestroy()
+    {
+        // The copy belongs to this component alone.
+        Destroy(m_Material);
+    }
+
     void Update()
     {
         m_UVOffset.Set(m_UVOffset.x + Time.deltaTime * m_SpeedX, m_UVOffset.y + Time.deltaTime * m_SpeedY);

@@ -23,9 +23,12 @@ public class FsmActionTests
     {
         var heard = new Heard();
         GameObject bomb = null;
-        PlayMakerFSM ctrl = null;
+        PlayMakerFSM ctrl = null, clock = null;
         Host.Load("FsmSchedule", () =>
         {
+            clock = Host.Fsm(new GameObject("Clock"),
+                new FsmState("Run") { Actions = { new EXSchedule { ID = 2, Interval = 1f, Delay = 1f, ExitRemove = false, Event = new FsmEvent("Stop") } }, Transitions = { { "Stop", "Rest" } } },
+                new FsmState("Rest") { Transitions = { { "Go", "Run" } } });
             bomb = new GameObject("Bomb");
             Host.Fsm(bomb, new FsmState("Tick")
             {
@@ -58,6 +61,11 @@ public class FsmActionTests
         Host.Frames();
         Host.Frames(3, 1f);
         Assert.Equal(3, heard.Count);
+
+        clock.SendEvent("Go");
+        Assert.Equal("Run", clock.ActiveStateName);
+        Host.Frames(1, 1f);
+        Assert.Equal("Rest", clock.ActiveStateName);
     }
 
     [Fact]
@@ -92,7 +100,8 @@ public class FsmActionTests
             fsm = Host.Fsm(new GameObject("Radio"),
                 new FsmState("Wait") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 1f, stopOnExit = false } }, Transitions = { { "On", "On" } } },
                 new FsmState("On") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 0f, stopOnExit = true } }, Transitions = { { "Off", "Off" } } },
-                new FsmState("Off"));
+                new FsmState("Off") { Transitions = { { "Late", "Late" } } },
+                new FsmState("Late") { Actions = { new EXAudioPlay { audioClip = clip, isLoop = true, delayTime = 1f, stopOnExit = true } }, Transitions = { { "Off", "Off" } } });
         });
 
         Assert.Equal(0, loops());
@@ -101,6 +110,11 @@ public class FsmActionTests
         fsm.SendEvent("On");
         Assert.Equal(1, loops());
         fsm.SendEvent("Off");
+        Assert.Equal(0, loops());
+
+        fsm.SendEvent("Late");
+        fsm.SendEvent("Off");
+        Host.Frames(1, 1f);
         Assert.Equal(0, loops());
     }
 
