@@ -19,9 +19,8 @@ public class AchievementMgr : SXSingleton<AchievementMgr>
     {
         // args[0] must be a boxed int; any other type throws an InvalidCastException.
         int templateId = (int)args[0];
-        bool bol = SXSingleton<EXUserDataManager>.SP.IsAchievement(templateId);
         // Achievements already earned are skipped, so no pop-up comes up again.
-        if (bol == true)
+        if (SXSingleton<EXUserDataManager>.SP.IsAchievement(templateId))
         {
             return;
         }

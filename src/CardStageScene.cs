@@ -100,7 +100,6 @@ public class CardStageScene : MonoBehaviour
             box.gameObject.SetActive(true);
         }
 
-        var levelData = SXSingleton<EXUserDataManager>.SP.GetLevelData(levelID);
         box.UpdateAchievement(levelID);
 
         m_CurLevelInfoBox = box;

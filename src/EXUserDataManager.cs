@@ -59,7 +59,7 @@ public class EXUserDataManager : SXSingleton<EXUserDataManager>
 
     public bool IsSound
     {
-        get { return m_UserData.IsSound; ; }
+        get { return m_UserData.IsSound; }
         set { m_UserData.IsSound = value; }
     }
 

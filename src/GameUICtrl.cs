@@ -58,13 +58,13 @@ public class GameUICtrl : SXUICtrlTemplate<GameUI>
     {
         // Hides the stage buttons while the stage changes; whoever shows them again must clear the
         // same bit.
-        onVisbleStageBtnBox(null, false, (int)EXHelpUtils.StageVisbleBox_Switch_Mask);
+        onVisbleStageBtnBox(null, false, EXHelpUtils.StageVisbleBox_Switch_Mask);
         SXEventManager.SP.ExecuteEvent(EXEvent.ChangeStage, 1);
     }
 
     void onClickPreStage()
     {
-        onVisbleStageBtnBox(null, false, (int)EXHelpUtils.StageVisbleBox_Switch_Mask);
+        onVisbleStageBtnBox(null, false, EXHelpUtils.StageVisbleBox_Switch_Mask);
         SXEventManager.SP.ExecuteEvent(EXEvent.ChangeStage, -1);
     }
 

@@ -23,6 +23,6 @@ public class UserLevelData
     public UserLevelData Clone()
     {
         // Copies field by field; any new field must be added here too, or copies will lose it.
-        return new UserLevelData { ID = ID, Type = Type,IsTip = IsTip,IsAnswer = IsAnswer}; ;
+        return new UserLevelData { ID = ID, Type = Type,IsTip = IsTip,IsAnswer = IsAnswer};
     }
 }

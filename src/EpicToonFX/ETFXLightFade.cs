@@ -13,28 +13,27 @@ namespace EpicToonFX
 
 		private void Start()
 		{
-			if (base.gameObject.GetComponent<Light>())
+			if (gameObject.GetComponent<Light>())
 			{
-				li = base.gameObject.GetComponent<Light>();
+				li = gameObject.GetComponent<Light>();
 				initIntensity = li.intensity;
 			}
 			else
 			{
-				MonoBehaviour.print("No light object found on " + base.gameObject.name);
+				MonoBehaviour.print("No light object found on " + gameObject.name);
 			}
 		}
 
 		private void Update()
 		{
-			if (base.gameObject.GetComponent<Light>())
+			if (gameObject.GetComponent<Light>())
 			{
 				// Linear fade: with life 0.2 at 60 fps, each frame removes 1/12 of the starting
 				// intensity, reaching zero after 0.2 seconds.
 				li.intensity -= initIntensity * (Time.deltaTime / life);
-				bool flag = killAfterLife && li.intensity <= 0f;
-				if (flag)
+				if (killAfterLife && li.intensity <= 0f)
 				{
-					UnityEngine.Object.Destroy(base.gameObject.GetComponent<Light>());
+					UnityEngine.Object.Destroy(gameObject.GetComponent<Light>());
 				}
 			}
 		}

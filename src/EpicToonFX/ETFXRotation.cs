@@ -24,11 +24,11 @@ namespace EpicToonFX
 			{
 				// Degrees per second: a vector of (0, 90, 0) gives a quarter turn each second
 				// about the local Y axis.
-				base.transform.Rotate(rotateVector * Time.deltaTime);
+				transform.Rotate(rotateVector * Time.deltaTime);
 			}
 			if (rotateSpace == spaceEnum.World)
 			{
-				base.transform.Rotate(rotateVector * Time.deltaTime, Space.World);
+				transform.Rotate(rotateVector * Time.deltaTime, Space.World);
 			}
 		}
 	}

@@ -22,8 +22,7 @@ namespace SXPluginSDK
 		{
 			get
 			{
-				bool flag = _instance == null;
-				if (flag)
+				if (_instance == null)
 				{
 					_instance = new SXAdsManager();
 				}
@@ -51,8 +50,7 @@ namespace SXPluginSDK
 			{
 				// After ads are removed, only rewarded video units get created and registered.
 				// Dictionary.Add throws on a duplicate AdsID.
-				bool flag = list[i].IsRewardedVideoAds || !m_removeAds;
-				if (flag)
+				if (list[i].IsRewardedVideoAds || !m_removeAds)
 				{
 					list[i].Create();
 					list[i].Load();
@@ -64,23 +62,16 @@ namespace SXPluginSDK
 		public SXAdsCode ShowAds(string adsID)
 		{
 			// An unknown ID returns SXAdsCode.Null instead of throwing.
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			SXAdsCode result;
-			if (flag)
+			if (!m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
-				result = SXAdsCode.Null;
+				return SXAdsCode.Null;
 			}
-			else
-			{
-				result = m_SXAdsUnit.ShowAds();
-			}
-			return result;
+			return m_SXAdsUnit.ShowAds();
 		}
 
 		public SXAdsCode ShowAds(string adsID, Vector2 pos, Camera camera)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (flag)
+			if (!m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				return SXAdsCode.Null;
 			}
@@ -92,8 +83,7 @@ namespace SXPluginSDK
 
 		public void HideAds(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.HideAds();
 			}
@@ -101,20 +91,17 @@ namespace SXPluginSDK
 
 		public bool AdsIsReady(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			return !flag && m_SXAdsUnit.AdsIsReady();
+			return m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit) && m_SXAdsUnit.AdsIsReady();
 		}
 
 		public bool AdsIsPermission(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			return !flag && m_SXAdsUnit.IsPermission();
+			return m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit) && m_SXAdsUnit.IsPermission();
 		}
 
 		public void ForceUpdatePosition(string adsID, int x, int y)
 		{
-			bool flag = m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.ForceUpdatePosition(x, y);
 			}
@@ -126,14 +113,13 @@ namespace SXPluginSDK
 			m_removeAds = true;
 			// Loops over a copy of the keys because entries are removed inside the loop, and
 			// changing a dictionary while enumerating it throws.
-			foreach (string text in new List<string>(m_ADSUnits.Keys))
+			foreach (string adsID in new List<string>(m_ADSUnits.Keys))
 			{
-				SXAdsUnit sXAdsUnit = m_ADSUnits[text];
-				bool flag = sXAdsUnit is SXRewardedvideoUnit;
-				if (!flag)
+				SXAdsUnit unit = m_ADSUnits[adsID];
+				if (!(unit is SXRewardedvideoUnit))
 				{
-					sXAdsUnit.Destory();
-					m_ADSUnits.Remove(text);
+					unit.Destory();
+					m_ADSUnits.Remove(adsID);
 				}
 			}
 		}
@@ -143,8 +129,7 @@ namespace SXPluginSDK
 		/// </summary>
 		public void onAdLoaded(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdLoaded();
 			}
@@ -152,8 +137,7 @@ namespace SXPluginSDK
 
 		public void onAdFailedToLoad(string adsID, string errorReason)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdFailedToLoad();
 			}
@@ -161,8 +145,7 @@ namespace SXPluginSDK
 
 		public void onAdStarted(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdStarted();
 			}
@@ -170,8 +153,7 @@ namespace SXPluginSDK
 
 		public void onAdOpened(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdOpened();
 			}
@@ -179,8 +161,7 @@ namespace SXPluginSDK
 
 		public void onAdClosed(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdClosed();
 			}
@@ -188,8 +169,7 @@ namespace SXPluginSDK
 
 		public void onAdLeftApplication(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdLeftApplication();
 			}
@@ -201,8 +181,7 @@ namespace SXPluginSDK
 			// removed before then is skipped.
 			Loom.QueueOnMainThread(delegate(object param)
 			{
-				bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-				if (!flag)
+				if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 				{
 					m_SXAdsUnit.onAdRewarded(type);
 				}
@@ -211,8 +190,7 @@ namespace SXPluginSDK
 
 		public void onAdCompleted(string adsID)
 		{
-			bool flag = !m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit);
-			if (!flag)
+			if (m_ADSUnits.TryGetValue(adsID, out m_SXAdsUnit))
 			{
 				m_SXAdsUnit.onAdCompleted();
 			}
