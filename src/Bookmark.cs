@@ -46,7 +46,7 @@ public class Bookmark : StageItem
 
         if (levelData != null)
         {
-            if (levelData.Type == 2)
+            if (levelData.Type == LockType_Pass)
             {
                 TGYZ.enabled = true;
             }
@@ -56,7 +56,7 @@ public class Bookmark : StageItem
     private void onClickItem(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
     {
         // Lock types 0, 11 and 12 cannot be selected.
-        if (m_lockType == 0 || 11 == m_lockType || 12 == m_lockType)
+        if (m_lockType == LockType_Lock || 11 == m_lockType || 12 == m_lockType)
         {
             return;
         }
@@ -105,7 +105,7 @@ public class Bookmark : StageItem
     {
         switch (m_lockType)
         {
-            case 0:
+            case LockType_Lock:
                 // Id==0为锁住关卡
                 m_Image.raycastTarget = false;
                 ImageGray.IsGray = true;
@@ -124,11 +124,11 @@ public class Bookmark : StageItem
     {
         switch (m_selectType)
         {
-            case 0:
+            case SelectType_NotSelected:
                 // 解除选中 原态.
                 m_Image.transform.DOLocalMoveX(0, 0.2f);
                 break;
-            case 1:
+            case SelectType_Selected:
                 //Id==1为被选中关卡
                 m_Image.transform.DOLocalMoveX(0, 0.2f);
                 break;

@@ -41,7 +41,7 @@ public class CardStageScene : MonoBehaviour
             var item = m_ScrollRect.transform.GetChild(0).GetChild(i).GetComponent<Bookmark>();
             var userData = SXSingleton<EXUserDataManager>.SP.GetLevelData(m_Lists[i].ID);
             // Levels with no saved data get lock type 0, which means locked.
-            item.InitData(m_Lists[i].ID, userData != null ? userData.Type : 0);
+            item.InitData(m_Lists[i].ID, userData != null ? userData.Type : StageItem.LockType_Lock);
             item.OnSelectedHanld = onSelectLevel;
             m_Item.Add(item);
         }
@@ -69,12 +69,12 @@ public class CardStageScene : MonoBehaviour
             }
             else
             {
-                m_SelectedItem.SelectType = 0;
+                m_SelectedItem.SelectType = StageItem.SelectType_NotSelected;
             }
         }
 
         m_SelectedItem = item;
-        m_SelectedItem.SelectType = 1;
+        m_SelectedItem.SelectType = StageItem.SelectType_Selected;
 
         m_CurLevel = m_Item.IndexOf(item);
 

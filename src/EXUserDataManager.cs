@@ -228,9 +228,9 @@ public class EXUserDataManager : SXSingleton<EXUserDataManager>
         {
             // Only a level in state 1 (unlocked) moves to 2 (cleared), so clearing a level again
             // does not unlock anything more.
-            if (1 == userLevelData.Type)
+            if (StageItem.LockType_None == userLevelData.Type)
             {
-                userLevelData.Type = 2;
+                userLevelData.Type = StageItem.LockType_Pass;
                 // The next level is added before the save, so the cleared level and the newly
                 // unlocked one are written together.
                 addLevelData(levelID);
@@ -274,7 +274,7 @@ public class EXUserDataManager : SXSingleton<EXUserDataManager>
         }
         UserLevelData userLevelData = new UserLevelData();
         userLevelData.ID = vo.NextID;
-        userLevelData.Type = 1;
+        userLevelData.Type = StageItem.LockType_None;
         // Dictionary.Add throws if the next level is already in the data.
         m_UserData.Levels.Add(userLevelData.ID, userLevelData);
         m_LevelLockAnimates.Add(userLevelData.ID);
@@ -298,7 +298,7 @@ public class EXUserDataManager : SXSingleton<EXUserDataManager>
             {
                 UserLevelData userLevelData = new UserLevelData();
                 userLevelData.ID = levelID;
-                userLevelData.Type = 1;
+                userLevelData.Type = StageItem.LockType_None;
                 m_UserData.Levels.Add(userLevelData.ID, userLevelData);
                 m_LevelLockAnimates.Add(userLevelData.ID);
                 // Unlocks only the first missing level in table order, one level per clear.
@@ -332,7 +332,7 @@ public class EXUserDataManager : SXSingleton<EXUserDataManager>
         {
             userLevelData = new UserLevelData();
             userLevelData.ID = lists[i].ID;
-            userLevelData.Type = 1;
+            userLevelData.Type = StageItem.LockType_None;
             m_UserData.Levels.Add(userLevelData.ID, userLevelData);
         }
         // Writes the new data at once, so the next launch loads it instead of running first-time

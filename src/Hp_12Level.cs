@@ -44,6 +44,6 @@ public class Hp_12Level : MonoBehaviour
     public void DesHp()
     {
         gameObject.SetActive(false);
-        NowHp = 65;
+        NowHp = MaxHp;
     }
 }
