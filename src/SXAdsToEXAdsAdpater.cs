@@ -72,7 +72,7 @@ public class SXAdsToEXAdsAdpater : IADSAdapter
     public int ShowInterstitial()
     {
         if (!m_Init)
-            return (int)SXAdsResult.Null;
+            return (int)SXAdsCode.Null;
         return (int)SXAdsManager.SP.ShowAds(EXADSManager.InterstitialAdsID);
     }
 
@@ -82,7 +82,7 @@ public class SXAdsToEXAdsAdpater : IADSAdapter
     public int ShowRewardedVideo()
     {
         if (!m_Init)
-            return (int)SXAdsResult.Null;
+            return (int)SXAdsCode.Null;
         return (int)SXAdsManager.SP.ShowAds(EXADSManager.RewardedvideoAdsID);
     }
 

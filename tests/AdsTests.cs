@@ -67,7 +67,7 @@ public class AdsTests : IDisposable
             EXADSManager.ShowBanner(EXADSManager.BannerAdsID);
             EXADSManager.HideBanner(EXADSManager.BannerAdsID);
             Assert.Empty(m_Log);
-            Assert.Equal((int)SXAdsResult.Null, EXADSManager.ShowInterstitial());
+            Assert.Equal((int)SXAdsCode.Null, EXADSManager.ShowInterstitial());
             Host.Click(tip.getAnswerBtn.gameObject);
             Host.Frames();
             Assert.Contains("Ads show rewardedvideo-zh", m_Log);

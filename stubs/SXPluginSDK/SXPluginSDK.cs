@@ -13,15 +13,6 @@ namespace SXPluginSDK
         Success
     }
 
-    public enum SXAdsResult
-    {
-        Null,
-        NotReady,
-        NoPermission,
-        Failed,
-        Success
-    }
-
     public interface ISXADSListener
     {
         void onAdLoaded(string adsID);
