@@ -3,7 +3,7 @@ using SunX;
 
 public class BagItemPanelCtrl : SXUICtrlTemplate<BagItemPanel>
 {
-    private BagItemVo otherData
+    private BagItemVo itemVo
     {
         get
         {
@@ -26,7 +26,7 @@ public class BagItemPanelCtrl : SXUICtrlTemplate<BagItemPanel>
     {
         base.showed();
         SXAudioManager.SP.PlaySound(m_view.audioClip, false);
-        m_view.itemImg.sprite = SXSingleton<EXAtlasManager>.SP.GetSprite(otherData.IconUrl);
+        m_view.itemImg.sprite = SXSingleton<EXAtlasManager>.SP.GetSprite(itemVo.IconUrl);
         m_view.box.localScale = UnityEngine.Vector3.zero;
         m_view.box.DOScale(UnityEngine.Vector3.one, 0.3f).SetEase(DG.Tweening.Ease.OutBack).Play();
         // The user data is read once for display and then cleared, so a later show needs fresh

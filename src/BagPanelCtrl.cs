@@ -40,8 +40,8 @@ public class BagPanelCtrl : SXUICtrlTemplate<BagPanel>
 
     void onPickUpItem(string tag, params object[] args)
     {
-        int ItemID = (int)args[0];
-        BagItemVo vo = SXSingleton<BagItemVoCfgMgr>.SP.GetConfig(ItemID).Clone();
+        int itemID = (int)args[0];
+        BagItemVo vo = SXSingleton<BagItemVoCfgMgr>.SP.GetConfig(itemID).Clone();
 
         m_queue.Enqueue(vo);
 

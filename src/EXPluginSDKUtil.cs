@@ -71,11 +71,11 @@ public class EXPluginSDKUtil
         if (text != null)
         {
             var cfg = SXEncrypt.DecryptToString(text.bytes, m_Key);
-            var sXAdsToEXAds = new SXAdsToEXAdsAdpater();
+            var adapter = new SXAdsToEXAdsAdpater();
             // The scale is the inverse of the UI scale; for example a UI scale of 2 passes 0.5.
             // The last flag is true on every platform except Android.
-            sXAdsToEXAds.Init(cfg, 1f / SXDirector.SP.UIScale, UnityEngine.Application.platform != RuntimePlatform.Android);
-            EXADSManager.Init(sXAdsToEXAds);
+            adapter.Init(cfg, 1f / SXDirector.SP.UIScale, UnityEngine.Application.platform != RuntimePlatform.Android);
+            EXADSManager.Init(adapter);
         }
     }
 }

@@ -77,11 +77,11 @@ public class SetUpPanelCtrl : SXUICtrlTemplate<SetUpPanel>
         SXSingleton<LevelManager>.SP.ResetLevel();
     }
 
-    void onSoundValueChanged(float num)
+    void onSoundValueChanged(float value)
     {
         m_soundDirty = true;
         // Slider 0..1 maps to a whole-number volume 0..100, cut down; for example, 0.257 gives 25.
-        m_volume = (int)(num * 100);
+        m_volume = (int)(value * 100);
 
         SXAudioManager.SP.MusicVolume = m_volume;
 

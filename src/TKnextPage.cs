@@ -7,26 +7,26 @@ using UnityEngine.UI;
 /// </summary>
 public class TKnextPage : MonoBehaviour,IPointerDownHandler,IEventSystemHandler,IPointerUpHandler
 {
-    private float distance;
+    private float downX;
     public TKnumCount a;
     public TKpanelRefresh b;
     public void OnPointerDown(PointerEventData eventData)
     {
         // Screen x at press, compared with the x at release.
-        distance = Input.mousePosition.x;
+        downX = Input.mousePosition.x;
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
         //向上翻
-        if(Input.mousePosition.x-distance>=500)
+        if(Input.mousePosition.x-downX>=500)
         {
             // Keep these calls paired so the page number and the slots stay on the same page.
             a.cutNum();
             b.cutNum();
         }
         //向下翻
-        else if(Input.mousePosition.x-distance<=-500)
+        else if(Input.mousePosition.x-downX<=-500)
         {
             a.addNum();
             b.addNum();

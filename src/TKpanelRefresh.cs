@@ -56,40 +56,40 @@ public class TKpanelRefresh : MonoBehaviour
     }
 
     //刷新各个格子
-    public void UpdateAchievement(string levelID, RectTransform fa)
+    public void UpdateAchievement(string levelID, RectTransform parent)
     {
-        for (int i = 0; i < fa.childCount; i++)
+        for (int i = 0; i < parent.childCount; i++)
         {
             // Destroy takes effect at frame end, so childCount stays fixed here. The old slots
             // stay in the hierarchy, before the new ones, until then.
-            Destroy(fa.GetChild(i).gameObject);
+            Destroy(parent.GetChild(i).gameObject);
         }
         //拿到对应页面的vo
-        List<AchievementVo> vo = SXSingleton<AchievementVoCfgMgr>.SP.GetGroup(levelID);
+        List<AchievementVo> group = SXSingleton<AchievementVoCfgMgr>.SP.GetGroup(levelID);
         //建格子列表
         List<GameObject> grids = new List<GameObject>();
         //根据格子数生成
-        for (int j = 0; j < vo.Count; j++)
+        for (int j = 0; j < group.Count; j++)
         {
-            GameObject grid = Instantiate(Resources.Load<GameObject>("prefabs/img_cj"), fa);
+            GameObject grid = Instantiate(Resources.Load<GameObject>("prefabs/img_cj"), parent);
             grids.Add(grid);
         }
         //根据是否已获取显示图片 
         
 
-        for (int j = 0, s = vo.Count; j < s; j++)
+        for (int j = 0, s = group.Count; j < s; j++)
         {
-            if (SXSingleton<EXUserDataManager>.SP.IsAchievement(vo[j].ID))
+            if (SXSingleton<EXUserDataManager>.SP.IsAchievement(group[j].ID))
             {
                 // Copy into locals so each listener captures this slot's values, not the shared
                 // loop variable.
-                int ID = vo[j].ID;
+                int ID = group[j].ID;
                 GameObject grid = grids[j];
-                Sprite a = Resources.Load<Sprite>(vo[j].Path);
+                Sprite sprite = Resources.Load<Sprite>(group[j].Path);
 
 
                 // Slot prefab children: 1 is the picture, 2 the unread marker.
-                grids[j].transform.GetChild(1).GetComponent<Image>().sprite = a;
+                grids[j].transform.GetChild(1).GetComponent<Image>().sprite = sprite;
 
                 //如果没阅读过则开启红点
                 if (!SXSingleton<EXUserDataManager>.SP.isReadAchievement(ID))
@@ -97,7 +97,7 @@ public class TKpanelRefresh : MonoBehaviour
                     grids[j].transform.GetChild(2).gameObject.SetActive(true);
                 }
                 //开启绑定
-                grids[j].GetComponent<Button>().onClick.AddListener(() => openShowAchiPanel(a, grid));
+                grids[j].GetComponent<Button>().onClick.AddListener(() => openShowAchiPanel(sprite, grid));
                 // Both listeners run on every click. Marking the achievement read is stored in
                 // user data, while openShowAchiPanel hides the marker.
                 grids[j].GetComponent<Button>().onClick.AddListener(() => SXSingleton<EXUserDataManager>.SP.readAchievement(ID));
@@ -114,13 +114,13 @@ public class TKpanelRefresh : MonoBehaviour
     }
 
     //打开成就展示面板并修改图片
-    public void openShowAchiPanel(Sprite sp, GameObject fa)
+    public void openShowAchiPanel(Sprite sp, GameObject grid)
     {
 
         GameObject go = Instantiate(Resources.Load<GameObject>("prefabs/Panel_showAchi"), canvas);
         go.transform.GetChild(0).GetComponent<Image>().sprite = sp;
-        fa.transform.GetChild(3).gameObject.SetActive(false);
-        fa.transform.GetChild(2).gameObject.SetActive(false);
+        grid.transform.GetChild(3).gameObject.SetActive(false);
+        grid.transform.GetChild(2).gameObject.SetActive(false);
 
     }
 }

@@ -15,19 +15,19 @@ public class Welcome : MonoBehaviour
         m_SoundToggle.isDisable = SXSingleton<EXUserDataManager>.SP.IsSound;
         m_SoundToggle.onClick.AddListener(onClickSound);
 
-        List<SXCanvasMatch> lists = new List<SXCanvasMatch>();
+        List<SXCanvasMatch> canvasMatches = new List<SXCanvasMatch>();
         // Assumes at least one SXCanvasMatch exists, because the popup is parented to the first
         // one found.
-        lists.AddRange(Object.FindObjectsOfType<SXCanvasMatch>());
+        canvasMatches.AddRange(Object.FindObjectsOfType<SXCanvasMatch>());
 
-        List<AchievementCard> achievenmentCard = new List<AchievementCard>();
-        achievenmentCard.AddRange(Object.FindObjectsOfType<AchievementCard>());
+        List<AchievementCard> achievementCards = new List<AchievementCard>();
+        achievementCards.AddRange(Object.FindObjectsOfType<AchievementCard>());
         // Creates the achievement popup only if none exists, so scenes that reuse it do not get a
         // second copy.
-        if(achievenmentCard.Count == 0)
+        if(achievementCards.Count == 0)
         {
             Debug.Log("添加成就弹窗");
-            Instantiate(Resources.Load<GameObject>("AchievementLayout"),lists[0].transform);
+            Instantiate(Resources.Load<GameObject>("AchievementLayout"),canvasMatches[0].transform);
         }
     }
 
@@ -44,12 +44,12 @@ public class Welcome : MonoBehaviour
         SXDirector.SP.LoadScene("Level0");
     }
 
-    void onClickSound(bool b)
+    void onClickSound(bool isMuted)
     {
-        SXSingleton<EXUserDataManager>.SP.IsSound = b;
+        SXSingleton<EXUserDataManager>.SP.IsSound = isMuted;
         // Muting sets volume 0 and unmuting sets 100; the SoundVolume setter then sets IsSound
         // from the volume again.
-        int volume = b ? 0 : 100;
+        int volume = isMuted ? 0 : 100;
         SXAudioManager.SP.MusicVolume = volume;
         SXAudioManager.SP.SoundVolume = volume;
         SXSingleton<EXUserDataManager>.SP.SoundVolume = volume;
